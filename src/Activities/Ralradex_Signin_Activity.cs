@@ -1,0 +1,87 @@
+using System;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using static Android.Support.V4.View.ViewPager;
+using Android.Graphics;
+using Android.Support.V4.View;
+
+
+using Android.Icu.Text;
+
+using DrameTia.Class;
+using Org.Json;
+
+namespace DrameTia.Activities
+{
+    [Activity(Label = "Ralradex_Signin_Activity")]
+    public class Ralradex_Signin_Activity : Activity
+    {
+        private Session_Manager_Login sm;
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            SetContentView(Resource.Layout.Ralradex_Signin);
+            Utility.con = this;
+           
+            Button Login = FindViewById<Button>(Resource.Id.button1);
+            EditText User_Name = FindViewById<EditText>(Resource.Id.userName);
+            EditText Pass_word = FindViewById<EditText>(Resource.Id.passWord);
+            TextView sign_up = FindViewById<TextView>(Resource.Id.firstTime);
+
+            Login.Click+= delegate {
+                if (User_Name.Text == "" || Pass_word.Text == "" || User_Name.Text == null || Pass_word.Text == null)
+                {
+                    Toast.MakeText(this, "Please insert valid username and password", ToastLength.Long).Show();
+
+                }
+                else
+                {
+                    string URL = Utility.API_URL + "SignIn";
+                    JSONObject arr = new JSONObject();
+                    arr.Put("mUsrImei", Utility.IMEI);
+                    arr.Put("signinId", User_Name.Text.Trim());
+                    arr.Put("signinPwd", Pass_word.Text.Trim());
+             
+                    String output = Utility.ReadPostData(URL, arr);
+                    var jsonResult = new JSONObject(output);
+                    string status = jsonResult.GetString("flag");
+                    if (status == "0")
+                    {
+                        Utility.UsrReferal = jsonResult.GetString("mUsrReferal");
+                        Utility.UserId = jsonResult.GetString("mUsr");
+                        Utility.UserName = User_Name.Text + "";
+                        Toast.MakeText(this, jsonResult.GetString("info"), ToastLength.Short).Show();
+                        string name = User_Name.Text + "";
+                        sm = new Session_Manager_Login(this);
+                        sm.setSavedPassword(Pass_word.Text + "");
+                        sm.setSavedUserName(User_Name.Text + "");
+                        sm.setSavedUserId(jsonResult.GetString("mUsr"));
+                        sm.setUserLoggedIn(true);
+                        
+                        sm.setKEY_Referral( Utility.UsrReferal);
+                        Intent intent = new Intent(this, typeof(MainActivity));
+                        StartActivity(intent);
+
+                        Finish();
+                        
+                    }
+                    else if (status == "1")
+                    {
+                        Toast.MakeText(this, "Invalid Username and Password Please try again....", ToastLength.Short).Show();
+                    }
+                    else { Toast.MakeText(this, "Something went wrong", ToastLength.Short).Show(); }
+                }
+            };
+
+            sign_up.Click+= delegate {
+
+                this.StartActivity(typeof(Ralradex_Registar_Activity));
+            };
+        }
+    }
+}
