@@ -2,7 +2,7 @@
  * Shows the signed-in user's support chat and sends new messages. SetValue posts the saved user
  * name to ChatHistory and appends each returned entry to Chatlist, which the list adapter reads.
  * OnCreateView calls SetValue before it builds the adapter. Sending posts to ChatText, and on
- * success the fragment replaces itself in content_frame with a new Chat, which fetches the history
+ * success the fragment replaces itself in RelativeFragment with a new Chat, which fetches the history
  * again in its own OnCreateView.
  */
 using Android.App;
@@ -87,7 +87,7 @@ namespace DrameTia
                     { }
                     // The fresh Chat placed here builds its list from its own ChatHistory call.
                     // Because the transaction is on the back stack, back reverses the replacement.
-                    FragmentTransact.Replace(Resource.Id.content_frame, objFragment).AddToBackStack("Lawyer USA").Commit();
+                    FragmentTransact.Replace(Resource.Id.RelativeFragment, objFragment).AddToBackStack("Lawyer USA").Commit();
 
 
                 }

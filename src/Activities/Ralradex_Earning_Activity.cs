@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using System;
 using System.Threading;
+using DrameTia.Class;
 using Timer = System.Timers.Timer;
 
 namespace DrameTia.Activities
@@ -152,7 +153,7 @@ namespace DrameTia.Activities
             if (Utility.Task != "")
             {
                 if (Utility.AdClicked) {
-                    Broadcast.TaskSuccess(false);
+                    UpdatePB.TaskSuccess(false);
 
                 }
                 else

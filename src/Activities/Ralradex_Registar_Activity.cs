@@ -15,7 +15,7 @@ using Android.Support.V4.Content;
 using Android.Support.V4.App;
 using Android.Provider;
 using Org.Json;
-using DrameTia.Services;
+using DrameTia.Class;
 
 namespace DrameTia.Activities
 {
