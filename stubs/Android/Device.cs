@@ -77,10 +77,10 @@ namespace Android.App
             {
                 case "type": ((TextView)Find(w[1])).Text = w.Length > 2 ? w[2] : ""; break;
                 case "tap":
-                    if (w[1] == "ad") (Interstitial?.AdListener ?? Views().OfType<AdView>().First().AdListener)?.OnAdClicked();
+                    if (w[1] == "ad") (Interstitial?.AdListener ?? Shown<AdView>("ad").AdListener)?.OnAdClicked();
                     else Find(w[1]).PerformClick();
                     break;
-                case "nav": Views().OfType<NavigationView>().First().Select(Const("Id", w[1])); break;
+                case "nav": Shown<NavigationView>("drawer").Select(Const("Id", w[1])); break;
                 case "home": f.OnOptionsItemSelected(new MenuItem { ItemId = Android.Resource.Id.Home }); break;
                 case "back":
                     if (Interstitial != null) Interstitial = null;
@@ -149,9 +149,12 @@ namespace Android.App
         internal static IEnumerable<View> All(View v) =>
             v == null ? Enumerable.Empty<View>() : new[] { v }.Concat((v as ViewGroup)?.Children.ToList().SelectMany(All) ?? Enumerable.Empty<View>());
 
-        static IEnumerable<View> Views() => All(Front.dialog?.view).Concat(All(Front.content));
+        // What a tap can reach: nothing under an ad, only the dialog while one is open.
+        static IEnumerable<View> Views() => Interstitial != null ? Enumerable.Empty<View>() : All(Front.dialog?.view ?? Front.content);
 
-        static View Find(string name) => Views().FirstOrDefault(v => v.Id == Const("Id", name)) ?? throw new ArgumentException("no view " + name);
+        static T Shown<T>(string what) => Views().OfType<T>().FirstOrDefault() ?? throw new ArgumentException($"no {what} on the screen");
+
+        static View Find(string name) => Views().FirstOrDefault(v => v.Id == Const("Id", name)) ?? throw new ArgumentException($"no view {name} on the screen");
 
         static int Const(string kind, string name) =>
             (int)(R.GetNestedType(kind).GetField(name)?.GetValue(null) ?? throw new ArgumentException($"no {kind} {name}"));

@@ -107,7 +107,7 @@ namespace DrameTia.Tests
             Do("tap ad");
             Assert.True(Utility.AdClicked);
             WaitFor("Task completed");
-            Do("tap button_ok");
+            Do("back", "tap button_ok");
             Assert.Contains("RemainInstll TextView: 0", Screen);
         }
 
