@@ -86,7 +86,8 @@ namespace DrameTia
                     catch (Exception ex)
                     { }
                     // The fresh Chat placed here builds its list from its own ChatHistory call.
-                    // Because the transaction is on the back stack, back reverses the replacement.
+                    // The transaction goes on the back stack, but back on the drawer opens the exit
+                    // popup rather than reversing the replacement.
                     FragmentTransact.Replace(Resource.Id.RelativeFragment, objFragment).AddToBackStack("Lawyer USA").Commit();
 
 
