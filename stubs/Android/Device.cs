@@ -118,8 +118,8 @@ namespace Android.App
                 var screen = Screen();
                 if (screen != last) output.Write(last = screen);
                 if (Closed) return;
-                if (queue.TryTake(out var action, 100))
-                    try { action(); } catch (Exception e) { output.WriteLine("error: " + e.Message); }
+                var action = queue.Take();
+                try { action(); } catch (Exception e) { output.WriteLine("error: " + e.Message); }
             }
         }
 
