@@ -10,6 +10,7 @@ using Android.App;
 using Android.Content;
 using Android.Gms.Ads;
 using Android.Net;
+using Android.Widget;
 using DrameTia.Activities;
 using Org.Json;
 
@@ -51,6 +52,25 @@ namespace DrameTia.Class
         {
             var content = new StringContent(data.ToString(), Encoding.UTF8, "application/json");
             return client.PostAsync(url, content).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>
+        /// Posts the saved user id to the backend's call of that name. A reply with a flag is a
+        /// refusal: "01" toasts "Something went wrong", "1" the server's info, and either gives null.
+        /// </summary>
+        public static JSONObject ReadUserData(string name)
+        {
+            JSONObject Map = new JSONObject();
+            Map.Put("mUsr", new Session_Manager_Login(con).getSavedUserId());
+            var jsonObject = new JSONObject(ReadPostData(API_URL + name, Map));
+            if (!jsonObject.Has("flag"))
+                return jsonObject;
+            string flag = jsonObject.GetString("flag");
+            if (flag == "01")
+                Toast.MakeText(con, "Something went wrong", ToastLength.Short).Show();
+            else if (flag == "1")
+                Toast.MakeText(con, jsonObject.GetString("info"), ToastLength.Short).Show();
+            return null;
         }
 
         public static void GetAds()
