@@ -1,6 +1,6 @@
 /*
  * Shows the signed-in user's support chat and sends new messages. SetValue posts the saved user
- * name to ChatHistory and appends each returned entry to Chatlist, which the list adapter reads.
+ * name to ChatHistory and fills Chatlist afresh with the returned entries, which the list adapter reads.
  * OnCreateView calls SetValue before it builds the adapter. Sending posts to ChatText, and on
  * success the fragment replaces itself in RelativeFragment with a new Chat, which fetches the history
  * again in its own OnCreateView.
@@ -25,7 +25,7 @@ namespace DrameTia
     {
 
         /// <summary>
-        /// Shared by reference with the adapter; SetValue only appends to it and never clears it.
+        /// Shared by reference with the adapter; SetValue clears it before it adds the history.
         /// </summary>
         private List<DrameTia.Model.ChatModel> Chatlist = new List<ChatModel>();
         private Session_Manager_Login sm;
@@ -137,6 +137,7 @@ namespace DrameTia
                     JSONArray arr = jsonObject.GetJSONArray("ChatHistoryList");
                     if (arr != null)
                     {
+                        Chatlist.Clear();
                         for (int i = 0; i < arr.Length(); i++)
                         {
                             JSONObject obj = arr.GetJSONObject(i);

@@ -107,11 +107,10 @@ namespace DrameTia
                                 item.IsGiven = true;
                             }
                             item.No = obj.GetString("No");
-                            // Parsed with the current culture, so "50.5" gives 50.5 where the dot
-                            // is the decimal separator. Text it cannot parse raises
-                            // FormatException, which the JSONException handler below does not
-                            // catch.
-                            item.ReqstAmt = Convert.ToDecimal(obj.GetString("ReqstAmt"));
+                            // The server writes amounts with a dot, whatever the device's language.
+                            // Text it cannot parse raises FormatException, which the JSONException
+                            // handler below does not catch.
+                            item.ReqstAmt = Convert.ToDecimal(obj.GetString("ReqstAmt"), System.Globalization.CultureInfo.InvariantCulture);
                             item.OpName = obj.GetString("OpName");
                             item.Date = obj.GetString("Date");
                             historylist.Add(item);

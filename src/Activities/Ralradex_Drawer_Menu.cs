@@ -232,7 +232,7 @@ namespace DrameTia.Activities
             no_btn.Click += (async (a, b) =>
            {
 
-               dialog.Hide();
+               dialog.Dismiss();
            });
         }
     }

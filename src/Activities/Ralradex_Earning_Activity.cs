@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using System;
 using System.Threading;
+using System.Threading.Tasks;
 using DrameTia.Class;
 using Timer = System.Timers.Timer;
 
@@ -35,7 +36,7 @@ namespace DrameTia.Activities
         public static string IntrstlCode;
         public static System.Timers.Timer timer = new System.Timers.Timer();
         public static volatile bool isInstalling = false;
-        protected override void OnCreate(Bundle savedInstanceState)
+        protected override async void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.Ralradex_Earning);
@@ -43,7 +44,8 @@ namespace DrameTia.Activities
             Utility.con = this;
             Utility.TaskStatus = "";
             smL = new Class.Session_Manager_Login(this);
-            GetTaskData();
+            await GetTaskData();
+            if (IsFinishing) return;
             p1 = (ProgressBar)FindViewById(Resource.Id.progressBar1);
             adView_container1 = (LinearLayout)FindViewById(Resource.Id.fladView_container);
             txt_progress = (TextView)FindViewById(Resource.Id.textViewX);
@@ -164,12 +166,12 @@ namespace DrameTia.Activities
             Utility.AdType = "";
         }
 
-        public void GetTaskData()
+        public async Task GetTaskData()
         {
             string URL = Utility.API_URL + "Tasks";
             Org.Json.JSONObject arr = new Org.Json.JSONObject();
             arr.Put("mUsr", smL.getSavedUserId());
-            String output = Utility.ReadPostData(URL, arr);
+            String output = await Task.Run(() => Utility.ReadPostData(URL, arr));
             var jsonResult = new Org.Json.JSONObject(output);
 
             if (jsonResult.Has("flag"))
@@ -177,6 +179,7 @@ namespace DrameTia.Activities
                 string status = jsonResult.GetString("flag");
                 if (status == "01") { Toast.MakeText(this, "Something went wrong", ToastLength.Short).Show(); }
                 else if (status == "1") { Toast.MakeText(this, jsonResult.GetString("info"), ToastLength.Short).Show(); }
+                Finish();
             }
             else
             {
@@ -224,7 +227,7 @@ namespace DrameTia.Activities
                         Android.Util.Log.Error("lv", e.Message);
                     }
  
-                    mpb.IncrementProgressBy(100 / cnt);
+                    mpb.Progress = 100 * i / cnt;
                     PublishProgress(i);
                 }
                 else
@@ -271,7 +274,8 @@ namespace DrameTia.Activities
 
                     in_btn.Click += (async (a, b) =>
                     {
-                        TaskSuccess(true);
+                        dialog.Dismiss();
+                        await TaskSuccess(true);
                         Utility.con.StartActivity(typeof(Ralradex_Task_Activity));
                     });
                 }
@@ -300,7 +304,8 @@ namespace DrameTia.Activities
 
                         in_btn.Click += (async (a, b) =>
                         {
-                            TaskSuccess(false);
+                            dialog.Dismiss();
+                            await TaskSuccess(false);
                             Utility.con.StartActivity(typeof(Ralradex_Task_Activity));
                         });
                     }
@@ -309,7 +314,7 @@ namespace DrameTia.Activities
             }
         }
 
-        public static void TaskSuccess(bool Isdone)
+        public static async Task TaskSuccess(bool Isdone)
         {
 
             string URL = Utility.API_URL + "TaskProgress";
@@ -318,7 +323,7 @@ namespace DrameTia.Activities
             arr.Put("mUsr", s.getSavedUserId());
             arr.Put("IsDone", Isdone);
             arr.Put("udtaskid", Utility.udtaskid);
-            String output = Utility.ReadPostData(URL, arr);
+            String output = await Task.Run(() => Utility.ReadPostData(URL, arr));
             var jsonResult = new Org.Json.JSONObject(output);
 
             if (jsonResult.Has("flag"))

@@ -15,6 +15,7 @@ using Android.Support.V4.Content;
 using Android.Support.V4.App;
 using Android.Provider;
 using Org.Json;
+using System.Threading.Tasks;
 using DrameTia.Class;
 
 namespace DrameTia.Activities
@@ -35,7 +36,7 @@ namespace DrameTia.Activities
             EditText Pass_word = FindViewById<EditText>(Resource.Id.password);
             EditText C_Pass = FindViewById<EditText>(Resource.Id.confirmpass);
    
-            Register.Click+= delegate {
+            Register.Click+= async delegate {
                 var isValid = isValidMobile(Mobile_number.Text);
                 if (!isValid)
                 {
@@ -64,7 +65,7 @@ namespace DrameTia.Activities
                 arr.Put("FirstName",F_Name.Text.Trim());
                 arr.Put("mUserEmail", "");
                 arr.Put("LastName", "");
-                String output = Utility.ReadPostData(URL, arr);
+                String output = await Task.Run(() => Utility.ReadPostData(URL, arr));
                 var jsonResult = new JSONObject(output);
                 string status = jsonResult.GetString("flag");
                 if (status =="0")

@@ -14,6 +14,7 @@ using Android.Icu.Text;
 
 using DrameTia.Class;
 using Org.Json;
+using System.Threading.Tasks;
 
 namespace DrameTia.Activities
 {
@@ -33,7 +34,7 @@ namespace DrameTia.Activities
             EditText Pass_word = FindViewById<EditText>(Resource.Id.passWord);
             TextView sign_up = FindViewById<TextView>(Resource.Id.firstTime);
 
-            Login.Click+= delegate {
+            Login.Click+= async delegate {
                 if (User_Name.Text == "" || Pass_word.Text == "" || User_Name.Text == null || Pass_word.Text == null)
                 {
                     Toast.MakeText(this, "Please insert valid username and password", ToastLength.Long).Show();
@@ -47,7 +48,7 @@ namespace DrameTia.Activities
                     arr.Put("signinId", User_Name.Text.Trim());
                     arr.Put("signinPwd", Pass_word.Text.Trim());
              
-                    String output = Utility.ReadPostData(URL, arr);
+                    String output = await Task.Run(() => Utility.ReadPostData(URL, arr));
                     var jsonResult = new JSONObject(output);
                     string status = jsonResult.GetString("flag");
                     if (status == "0")

@@ -1,7 +1,7 @@
 /*
  * Gates the app on the READ_PHONE_STATE permission, then reads the device identifier into the
  * shared Utility.IMEI and opens MainActivity. A denied request shows a toast and asks again, so
- * the user is prompted until they allow it.
+ * the user is prompted until they allow it, or until they tell the system not to ask again.
  */
 using Android;
 using Android.App;
@@ -49,7 +49,7 @@ namespace DrameTia.Activities
         void getdeviceid()
         {
             TelephonyManager telephonyManager = (TelephonyManager)GetSystemService(Context.TelephonyService);
-            Utility.IMEI = telephonyManager.GetDeviceId(0);
+            Utility.IMEI = (int)Android.OS.Build.VERSION.SdkInt >= 23 ? telephonyManager.GetDeviceId(0) : telephonyManager.DeviceId;
             StartActivity(typeof(MainActivity));
         }
 
@@ -61,7 +61,8 @@ namespace DrameTia.Activities
             {
                 Toast.MakeText(this, "Please allow permission first", ToastLength.Long).Show();
                 int requestCode1 = 0;
-                RequestPermissions(new string[] { Manifest.Permission.ReadPhoneState }, requestCode1);
+                if (ShouldShowRequestPermissionRationale(Manifest.Permission.ReadPhoneState))
+                    RequestPermissions(new string[] { Manifest.Permission.ReadPhoneState }, requestCode1);
             }
             else
             {

@@ -44,7 +44,7 @@ namespace DrameTia.Adapter
  
                 var gridDate = view.FindViewById<TextView>(Resource.Id.txtDescription);
             bool status = _catList[position].IsGiven;
-                var date = DateTime.ParseExact(_catList[position].Date, "dd-MM-yyyy hh:mm tt", null);
+                var date = DateTime.ParseExact(_catList[position].Date, "dd-MM-yyyy hh:mm tt", System.Globalization.CultureInfo.InvariantCulture);
                 if (status == true)
             {
                 gridDis.Text = "Success";

@@ -2,6 +2,7 @@
 // activities on the device's stack, fragments, dialogs and AsyncTask on the device's UI queue.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Android.Content;
 using Android.Content.PM;
@@ -44,7 +45,16 @@ namespace Android.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public void RunOnUiThread(Action action) => Device.Post(action);
         public Permission CheckSelfPermission(string permission) => Device.Granted.Contains(permission) ? Permission.Granted : Permission.Denied;
-        public void RequestPermissions(string[] permissions, int requestCode) => Device.Asking = permissions;
+        public bool IsFinishing => !Device.Stack.Contains(this);
+
+        /// <summary>Asks the user, or, where they said not to ask again, answers denied at once.</summary>
+        public void RequestPermissions(string[] permissions, int requestCode)
+        {
+            if (permissions.All(Device.Refused.Contains)) Device.Post(() => OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => Permission.Denied).ToArray()));
+            else Device.Asking = permissions;
+        }
+
+        public bool ShouldShowRequestPermissionRationale(string permission) => Device.Denied.Contains(permission) && !Device.Refused.Contains(permission);
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
     }
 
@@ -96,6 +106,7 @@ namespace Android.App
 
         public void Show() { if (context is Activity a) a.dialog = this; }
         public void Hide() { if (context is Activity a && a.dialog == this) a.dialog = null; }
+        public void Dismiss() => Hide();
 
         public class Builder
         {
@@ -114,7 +125,7 @@ namespace Android.OS
     public class Handler { }
     public abstract class CountDownTimer { }
     public enum BuildVersionCodes { O = 26 }
-    public static class Build { public static class VERSION { public static BuildVersionCodes SdkInt => BuildVersionCodes.O; } }
+    public static class Build { public static class VERSION { public static BuildVersionCodes SdkInt => Android.App.Device.Sdk; } }
 
     public abstract class AsyncTask<TParams, TProgress, TResult> : Java.Lang.Object
     {

@@ -99,7 +99,12 @@ namespace Android.Content.PM
 
 namespace Android.Telephony
 {
-    public class TelephonyManager { public string GetDeviceId(int slotIndex) => Device.DeviceId; }
+    public class TelephonyManager
+    {
+        public string DeviceId => Device.DeviceId;
+        // Reading the id of a slot came with API 23; an older device has no such method.
+        public string GetDeviceId(int slotIndex) => (int)Device.Sdk >= 23 ? Device.DeviceId : throw new MissingMethodException("TelephonyManager", "getDeviceId(int)");
+    }
 }
 
 namespace Android.Net

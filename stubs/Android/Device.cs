@@ -13,6 +13,7 @@ using System.Xml.Linq;
 using Android.Content;
 using Android.Content.PM;
 using Android.Gms.Ads;
+using Android.OS;
 using Android.Runtime;
 using Android.Support.Design.Widget;
 using Android.Views;
@@ -25,7 +26,9 @@ namespace Android.App
         public static readonly List<Activity> Stack = new List<Activity>();
         public static Activity Front => Stack.Count > 0 ? Stack[^1] : null;
         public static readonly List<string> Toasts = new List<string>(), Sent = new List<string>();
-        public static readonly HashSet<string> Granted = new HashSet<string>();
+        /// <summary>Permissions allowed, denied, and denied with "don't ask again".</summary>
+        public static readonly HashSet<string> Granted = new HashSet<string>(), Denied = new HashSet<string>(), Refused = new HashSet<string>();
+        public static BuildVersionCodes Sdk;
         public static string DeviceId = "358240051111110";
         public static bool Online, Closed;
         public static InterstitialAd Interstitial;
@@ -36,12 +39,13 @@ namespace Android.App
         static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
         static readonly Dictionary<string, ISharedPreferences> prefs = new Dictionary<string, ISharedPreferences>();
 
-        /// <summary>Installs the app afresh and starts its launcher activity on the calling (UI) thread.</summary>
-        public static void Start(Type launcher)
+        /// <summary>Installs the app afresh on a device of that API level and starts its launcher activity on the calling (UI) thread.</summary>
+        public static void Start(Type launcher, BuildVersionCodes sdk = BuildVersionCodes.O)
         {
-            Stack.Clear(); Toasts.Clear(); Sent.Clear(); Granted.Clear(); prefs.Clear();
-            Online = true; Closed = false; Interstitial = null; Asking = null;
+            Stack.Clear(); Toasts.Clear(); Sent.Clear(); Granted.Clear(); Denied.Clear(); Refused.Clear(); prefs.Clear();
+            Online = true; Closed = false; Interstitial = null; Asking = null; Sdk = sdk;
             while (queue.TryTake(out _)) { }
+            SynchronizationContext.SetSynchronizationContext(new Looper());
             app = launcher.Assembly;
             R = app.GetType(app.GetCustomAttribute<ResourceDesignerAttribute>().FullName);
             Package = (string)Xml("AndroidManifest").Root.Attribute("package");
@@ -49,6 +53,15 @@ namespace Android.App
         }
 
         public static void Post(Action action) => queue.Add(action);
+
+        /// <summary>The UI thread's context, as on the device's main looper: an await in UI code goes on in the UI queue.</summary>
+        class Looper : SynchronizationContext
+        {
+            internal static int Pending;
+            public override void Post(SendOrPostCallback d, object state) => Device.Post(() => d(state));
+            public override void OperationStarted() => Interlocked.Increment(ref Pending);
+            public override void OperationCompleted() => Interlocked.Decrement(ref Pending);
+        }
 
         /// <summary>Runs queued UI work until the condition holds; false if it does not within ms.</summary>
         public static bool Pump(Func<bool> until, int ms = 5000)
@@ -62,11 +75,11 @@ namespace Android.App
             return true;
         }
 
-        /// <summary>Carries out one command of the text screen, then the UI work it queued.</summary>
+        /// <summary>Carries out one command of the text screen, then the UI work it queued, awaits included.</summary>
         public static void Do(string line)
         {
             Command(line);
-            while (queue.TryTake(out var action)) action();
+            while (queue.TryTake(out var action, Looper.Pending > 0 ? 10000 : 0)) action();
         }
 
         static void Command(string line)
@@ -91,11 +104,12 @@ namespace Android.App
                 case "deny":
                     var asked = Asking; Asking = null;
                     if (w[0] == "allow") Granted.UnionWith(asked);
+                    else (w.Length > 1 && w[1] == "always" ? Refused : Denied).UnionWith(asked);
                     f.OnRequestPermissionsResult(0, asked, asked.Select(p => Granted.Contains(p) ? Permission.Granted : Permission.Denied).ToArray());
                     break;
                 case "net": Online = w[1] == "on"; break;
                 case "quit": Closed = true; break;
-                default: throw new ArgumentException("commands: type ID TEXT, tap ID, tap ad, nav ID, home, back, allow, deny, net on|off, quit");
+                default: throw new ArgumentException("commands: type ID TEXT, tap ID, tap ad, nav ID, home, back, allow, deny, deny always, net on|off, quit");
             }
         }
 

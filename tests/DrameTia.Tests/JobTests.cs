@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
+using System.Threading.Tasks;
 using Android.App;
+using Android.OS;
 using DrameTia.Activities;
 using DrameTia.Class;
 using Xunit;
@@ -20,6 +23,15 @@ namespace DrameTia.Tests
             Do("allow");
             Assert.Equal(Device.DeviceId, Utility.IMEI);
             Assert.IsType<MainActivity>(Device.Stack[1]);
+
+            Device.Start(typeof(Ralradex_Starter));
+            Do("deny");
+            Assert.True(Task.Run(() => Do("deny always")).Wait(5000), "the app keeps asking");
+            Assert.DoesNotContain("allow android", Screen);
+
+            Utility.IMEI = null;
+            Device.Start(typeof(Ralradex_Starter), (BuildVersionCodes)22);
+            Assert.Equal(Device.DeviceId, Utility.IMEI);
         }
 
         [Fact]
@@ -138,14 +150,20 @@ namespace DrameTia.Tests
         [Fact]
         public void Recharge_history_lists_each_request()
         {
-            SignIn();
-            Done(1);
-            Post("WithdrawAppeal", "mUsr", Id, "OpId", "1", "Enamt", "0.5", "signinId", Mobile);
-            Do("nav nav_item_RDhistory", "back");
-            Assert.Contains("txtAmt TextView: 0.5", Screen);
-            Assert.Contains("txtDate TextView: " + Mobile, Screen);
-            Assert.Contains("txtDis TextView: Pending", Screen);
-            Assert.Contains("txtDescription TextView: " + DateTime.Today.ToShortDateString(), Screen);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES"); // a comma for decimals, "p. m." for PM
+            try
+            {
+                SignIn();
+                Done(1);
+                Post("WithdrawAppeal", "mUsr", Id, "OpId", "1", "Enamt", "0.5", "signinId", Mobile);
+                Do("nav nav_item_RDhistory", "back");
+                Assert.Contains("txtAmt TextView: 0,5", Screen);
+                Assert.Contains("txtDate TextView: " + Mobile, Screen);
+                Assert.Contains("txtDis TextView: Pending", Screen);
+                Assert.Contains("txtDescription TextView: " + DateTime.Today.ToShortDateString(), Screen);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]

@@ -42,8 +42,14 @@ namespace DrameTia.Tests
         public void With_every_counter_at_zero_the_task_button_only_says_so()
         {
             SignIn();
-            Done(1, 2, 3);
-            Do("nav nav_item_task", "tap BtnClik");
+            Done(1, 2);
+            Do("nav nav_item_task");
+            Done(3); // the last task, done meanwhile on another phone
+            Do("tap BtnClik");
+            Assert.Equal("All tasks are done for today. Come back tomorrow.", Toast);
+            Assert.IsType<Ralradex_Task_Activity>(Device.Front);
+
+            Do("back", "back", "nav nav_item_task", "tap BtnClik");
             Assert.Contains("RemainView TextView: 0", Screen);
             Assert.Contains("RemainClik TextView: 0", Screen);
             Assert.Contains("RemainInstll TextView: 0", Screen);
