@@ -27,7 +27,7 @@ namespace DrameTia.Activities
         private Button pop_adsbtn;
         private Handler customHandler = new Handler();
         public static int level_no;
-        public static string Tas_kon;
+        public static string TaskOn;
         public static int cnt;
         public static string liveAdCode;
         public static string live_AdType;
@@ -54,7 +54,7 @@ namespace DrameTia.Activities
             image_View = (ImageView)FindViewById(Resource.Id.imageView1);
             rel_Progress = (RelativeLayout)FindViewById(Resource.Id.relativeLayoutprogress);
             pop_adsbtn = (Button)FindViewById(Resource.Id.Fulladsbtn);
-            if (Tas_kon == "Click")
+            if (TaskOn == "Click")
             {
                 p1.Visibility = ViewStates.Gone;
                 rel_Progress.Visibility = ViewStates.Gone;
@@ -72,10 +72,10 @@ namespace DrameTia.Activities
                 }
                 else
                 {
-                    image_View.Alpha = (float)0.5;
+                    image_View.Alpha = 0.5f;
 
                     image_View.Click += delegate { return; };
-                    image_View1.Alpha = (float)0.5;
+                    image_View1.Alpha = 0.5f;
 
                     image_View1.Click += delegate { return; };
                     AdView adView = Utility.LoadBanner(this);
@@ -87,7 +87,7 @@ namespace DrameTia.Activities
                     pop_adsbtn.Click += Fulladsbtn_Click;
                 }
             }
-            else if (Tas_kon == "Install")
+            else if (TaskOn == "Install")
             {
                 p1.Visibility = ViewStates.Gone;
                 rel_Progress.Visibility = ViewStates.Gone;
@@ -105,10 +105,10 @@ namespace DrameTia.Activities
                 }
                 else
                 {
-                    image_View.Alpha = (float)0.5;
+                    image_View.Alpha = 0.5f;
 
                     image_View.Click += delegate { return; };
-                    image_View1.Alpha = (float)0.5;
+                    image_View1.Alpha = 0.5f;
 
                     image_View1.Click += delegate { return; };
                     AdView adView = Utility.LoadBanner(this);
@@ -121,10 +121,10 @@ namespace DrameTia.Activities
             }
             else
             {
-                image_View.Alpha = (float)0.5;
+                image_View.Alpha = 0.5f;
 
                 image_View.Click += delegate { return; };
-                image_View1.Alpha = (float)0.5;
+                image_View1.Alpha = 0.5f;
 
                 image_View1.Click += delegate { return; };
                 AdView adView = Utility.LoadBanner(this);
@@ -185,7 +185,7 @@ namespace DrameTia.Activities
             {
 
                 level_no = jsonResult.GetInt("udtaskid");
-                Tas_kon = jsonResult.GetString("Taskon");
+                TaskOn = jsonResult.GetString("Taskon");
                 live_AdType = jsonResult.GetString("liveAdType");
                 Per_sec = jsonResult.GetString("PerSec");
 
@@ -240,7 +240,7 @@ namespace DrameTia.Activities
         }
         protected override void OnProgressUpdate(params int[] values)
         {
-            var x = cnt - int.Parse(values[0].ToString());
+            var x = cnt - values[0];
             mtv.Text = x.ToString();
             Android.Util.Log.Error("lv==",values[0]+"");
 
