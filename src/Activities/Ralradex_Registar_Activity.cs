@@ -30,38 +30,35 @@ namespace DrameTia.Activities
             SetContentView(Resource.Layout.Ralradex_Registar);
             Utility.con = this;
             Button Register = FindViewById<Button>(Resource.Id.buttonReg);
-            EditText Referal_cod = FindViewById<EditText>(Resource.Id.refcode);
+            EditText Referal_code = FindViewById<EditText>(Resource.Id.refcode);
             EditText F_Name = FindViewById<EditText>(Resource.Id.firstname);
             EditText Mobile_number = FindViewById<EditText>(Resource.Id.mobnumber);
-            EditText Pass_word = FindViewById<EditText>(Resource.Id.password);
+            EditText Password = FindViewById<EditText>(Resource.Id.password);
             EditText C_Pass = FindViewById<EditText>(Resource.Id.confirmpass);
    
             Register.Click+= async delegate {
-                var isValid = isValidMobile(Mobile_number.Text);
-                if (!isValid)
+                if (!isValidMobile(Mobile_number.Text))
                 {
                     Toast.MakeText(this, "Mobilenumber is not valid", ToastLength.Short).Show();
 
                     return;
                 }
-                if (!isValidPassword(Pass_word.Text))
+                if (!isValidPassword(Password.Text))
                 {
                     Toast.MakeText(this, "Password is not valid", ToastLength.Long).Show();
                     return;
                 }
-                if (!isValidPassMatch(Pass_word.Text,C_Pass.Text))
+                if (!isValidPassMatch(Password.Text,C_Pass.Text))
                 {
                     Toast.MakeText(this, "Password does not Match", ToastLength.Long).Show();
                     return;
                 }
-                string mobile = Mobile_number.Text.Trim();
-                string refcode = Referal_cod.Text.Trim();
                 string URL = Utility.API_URL + "SignUp";
                 JSONObject arr = new JSONObject();
                 arr.Put("mUsrImei", Utility.IMEI);
                 arr.Put("signinId",Mobile_number.Text.Trim());
-                arr.Put("mUsrReferal", Referal_cod.Text.Trim());
-                arr.Put("signinPwd",Pass_word.Text.Trim());
+                arr.Put("mUsrReferal", Referal_code.Text.Trim());
+                arr.Put("signinPwd",Password.Text.Trim());
                 arr.Put("FirstName",F_Name.Text.Trim());
                 arr.Put("mUserEmail", "");
                 arr.Put("LastName", "");
@@ -77,7 +74,7 @@ namespace DrameTia.Activities
                 }
                 else if(status == "1")
                 {
-                    string msg = (jsonResult.GetString("info")) + "";
+                    string msg = jsonResult.GetString("info") + "";
                     if (msg== "Parent is not Available.")
                     {
                         Toast.MakeText(this, "Referal code is not valid", ToastLength.Short).Show();

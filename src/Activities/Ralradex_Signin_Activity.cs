@@ -31,11 +31,11 @@ namespace DrameTia.Activities
            
             Button Login = FindViewById<Button>(Resource.Id.button1);
             EditText User_Name = FindViewById<EditText>(Resource.Id.userName);
-            EditText Pass_word = FindViewById<EditText>(Resource.Id.passWord);
+            EditText Password = FindViewById<EditText>(Resource.Id.passWord);
             TextView sign_up = FindViewById<TextView>(Resource.Id.firstTime);
 
             Login.Click+= async delegate {
-                if (User_Name.Text == "" || Pass_word.Text == "" || User_Name.Text == null || Pass_word.Text == null)
+                if (User_Name.Text == "" || Password.Text == "" || User_Name.Text == null || Password.Text == null)
                 {
                     Toast.MakeText(this, "Please insert valid username and password", ToastLength.Long).Show();
 
@@ -46,7 +46,7 @@ namespace DrameTia.Activities
                     JSONObject arr = new JSONObject();
                     arr.Put("mUsrImei", Utility.IMEI);
                     arr.Put("signinId", User_Name.Text.Trim());
-                    arr.Put("signinPwd", Pass_word.Text.Trim());
+                    arr.Put("signinPwd", Password.Text.Trim());
              
                     String output = await Task.Run(() => Utility.ReadPostData(URL, arr));
                     var jsonResult = new JSONObject(output);
@@ -57,9 +57,8 @@ namespace DrameTia.Activities
                         Utility.UserId = jsonResult.GetString("mUsr");
                         Utility.UserName = User_Name.Text + "";
                         Toast.MakeText(this, jsonResult.GetString("info"), ToastLength.Short).Show();
-                        string name = User_Name.Text + "";
                         sm = new Session_Manager_Login(this);
-                        sm.setSavedPassword(Pass_word.Text + "");
+                        sm.setSavedPassword(Password.Text + "");
                         sm.setSavedUserName(User_Name.Text + "");
                         sm.setSavedUserId(jsonResult.GetString("mUsr"));
                         sm.setUserLoggedIn(true);
