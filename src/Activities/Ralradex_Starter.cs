@@ -25,7 +25,7 @@ namespace DrameTia.Activities
 
             // Runtime permissions exist only from API 23. Earlier versions grant the permission at
             // install time, so the identifier is read directly.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 if (CheckSelfPermission(Manifest.Permission.ReadPhoneState) != Permission.Granted)
                 {
@@ -49,7 +49,7 @@ namespace DrameTia.Activities
         void getdeviceid()
         {
             TelephonyManager telephonyManager = (TelephonyManager)GetSystemService(Context.TelephonyService);
-            Utility.IMEI = (int)Android.OS.Build.VERSION.SdkInt >= 23 ? telephonyManager.GetDeviceId(0) : telephonyManager.DeviceId;
+            Utility.IMEI = Build.VERSION.SdkInt >= BuildVersionCodes.M ? telephonyManager.GetDeviceId(0) : telephonyManager.DeviceId;
             StartActivity(typeof(MainActivity));
         }
 
@@ -71,10 +71,9 @@ namespace DrameTia.Activities
         }
         public override void OnBackPressed()
         {
-            Activity activity = this;
             // FinishAffinity closes this activity and all the activities below it in the task, so
             // back exits the app.
-            activity.FinishAffinity();
+            FinishAffinity();
         }
     }
 }

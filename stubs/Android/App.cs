@@ -124,7 +124,7 @@ namespace Android.OS
     public class Bundle { }
     public class Handler { }
     public abstract class CountDownTimer { }
-    public enum BuildVersionCodes { O = 26 }
+    public enum BuildVersionCodes { M = 23, O = 26 }
     public static class Build { public static class VERSION { public static BuildVersionCodes SdkInt => Android.App.Device.Sdk; } }
 
     public abstract class AsyncTask<TParams, TProgress, TResult> : Java.Lang.Object
