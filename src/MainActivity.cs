@@ -41,20 +41,20 @@ namespace DrameTia
                 if (sm.isUserLogin())
                 {
                     Utility.GetToken();
-                    Intent obj = new Intent(this, typeof(Ralradex_Drawer_Menu));
-                    StartActivity(obj);
+                    Intent intent = new Intent(this, typeof(Ralradex_Drawer_Menu));
+                    StartActivity(intent);
                 }
                 else
                 {
-                    Intent as1 = new Intent(this, typeof(Ralradex_Signin_Activity));
-                    StartActivity(as1);
+                    Intent intent = new Intent(this, typeof(Ralradex_Signin_Activity));
+                    StartActivity(intent);
                 }
             }
             else
             {
                 Toast.MakeText(this, "Please check your internet connection first", ToastLength.Long).Show();
-                Intent as1 = new Intent(this, typeof(Ralradex_Signin_Activity));
-                StartActivity(as1);
+                Intent intent = new Intent(this, typeof(Ralradex_Signin_Activity));
+                StartActivity(intent);
             }
         }
         public override void OnBackPressed()
