@@ -30,8 +30,7 @@ namespace DrameTia.Activities
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.Ralradex_Drawer_Layout);
             Utility.con = this;
-            Android.App.Fragment fragment = null;
-            fragment = new NewsFragment();
+            Android.App.Fragment fragment = new NewsFragment();
             Java.Lang.Class fragmentClass = null;
             try
             {
@@ -39,7 +38,6 @@ namespace DrameTia.Activities
             }
             catch (Exception exception)
             {
-                { }
             }
             var frt = FragmentManager.BeginTransaction();
             frt.Replace(Resource.Id.RelativeFragment, fragment).AddToBackStack("Lawyer USA").Commit();
@@ -86,7 +84,6 @@ namespace DrameTia.Activities
                     }
                     catch (Exception exception)
                     {
-                        { }
                     }
                     frt.Replace(Resource.Id.RelativeFragment, fragment).AddToBackStack("Lawyer USA").Commit();
                     break;
@@ -99,7 +96,6 @@ namespace DrameTia.Activities
                     }
                     catch (Exception exception)
                     {
-                        { }
                     }
                     frt.Replace(Resource.Id.RelativeFragment, fragment).AddToBackStack("Lawyer USA").Commit();
                     break;
@@ -112,7 +108,6 @@ namespace DrameTia.Activities
                     }
                     catch (Exception exception)
                     {
-                        { }
                     }
                     frt.Replace(Resource.Id.RelativeFragment, fragment).AddToBackStack("Lawyer USA").Commit();
                     break;
@@ -126,7 +121,6 @@ namespace DrameTia.Activities
                     }
                     catch (Exception exception)
                     {
-                        { }
                     }
                     frt.Replace(Resource.Id.RelativeFragment, fragment).AddToBackStack("Lawyer USA").Commit();
                     break;
@@ -140,7 +134,6 @@ namespace DrameTia.Activities
                     }
                     catch (Exception exception)
                     {
-                        { }
                     }
                     frt.Replace(Resource.Id.RelativeFragment, fragment).AddToBackStack("Lawyer USA").Commit();
                     break;
@@ -161,7 +154,6 @@ namespace DrameTia.Activities
                     }
                     catch (Exception exception)
                     {
-                        { }
                     }
                     frt.Replace(Resource.Id.RelativeFragment, fragment).AddToBackStack("Lawyer USA").Commit();
                     break;
@@ -193,7 +185,7 @@ namespace DrameTia.Activities
             bool success = false;
             try
             {
-                Android.Net.Uri androidUri = Android.Net.Uri.Parse(uri.ToString());
+                Android.Net.Uri androidUri = Android.Net.Uri.Parse(uri);
                 Intent intent = new Intent(Intent.ActionView, androidUri);
                 StartActivity(intent);
 
@@ -225,15 +217,15 @@ namespace DrameTia.Activities
             var dialog = alertBuilder.Create();
             dialog.Show();
 
-            yes_btn.Click += (async (a, b) =>
+            yes_btn.Click += (a, b) =>
            {
                FinishAffinity();
-           });
-            no_btn.Click += (async (a, b) =>
+           };
+            no_btn.Click += (a, b) =>
            {
 
                dialog.Dismiss();
-           });
+           };
         }
     }
 
