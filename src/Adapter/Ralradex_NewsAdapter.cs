@@ -36,8 +36,7 @@ namespace DrameTia.Adapter
 
                 var inflater = (LayoutInflater)context.GetSystemService(Android.Content.Context.LayoutInflaterService);
 
-                View view;
-                view = inflater.Inflate(Resource.Layout.Ralradex_NewsAdapter, parent, false);
+                View view = inflater.Inflate(Resource.Layout.Ralradex_NewsAdapter, parent, false);
 
                 var gridName = view.FindViewById<TextView>(Resource.Id.name);
                 gridName.Text = _catList[position].ToString();

@@ -36,8 +36,7 @@ namespace DrameTia.Adapter
 
                 var inflater = (LayoutInflater)context.GetSystemService(Android.Content.Context.LayoutInflaterService);
 
-                View view;
-                view = inflater.Inflate(Resource.Layout.Ralradex_PaymentHistoryAdapter, parent, false);
+                View view = inflater.Inflate(Resource.Layout.Ralradex_PaymentHistoryAdapter, parent, false);
                 var gridAmt = view.FindViewById<TextView>(Resource.Id.txtAmt);
                 var gridNo = view.FindViewById<TextView>(Resource.Id.txtDate);
             var gridDis = view.FindViewById<TextView>(Resource.Id.txtDis);
